@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class _levelFour : _level
+{
+    public override void ExtraInitialise()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+
+public class _levelOne : _level
+{
+}

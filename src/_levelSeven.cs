@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class _levelSeven : _level
+{
+	void Start () {
+	}
+	
+	void Update () {
+	}
+
+	public override void ExtraInitialise()
+	{
+	}
+
+	public override void AdditionalDeactivate()
+	{
+	}
+}

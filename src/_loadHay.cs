@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class _loadHay : _enterTractorCheckpoint
+{
+    public override void ExtraTractorActions()
+    {
+    }
+}
