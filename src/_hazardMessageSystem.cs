@@ -208,6 +208,9 @@ public class _hazardMessageSystem : MonoBehaviour
 
     public void ResetHintMessage()
     {
+        this.uiHelpObject.SetActive(false);
+        this.uiHelpMessage.text = string.Empty;
+        this.helpMessageDisplaying = false;
     }
 
     public void SetQueuedMessage(string _message, _hazardMessageSystem.hintMessageIcon _icon)

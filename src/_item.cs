@@ -13,6 +13,7 @@ public class _item : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		ChildStart ();
 	}
 
 	public virtual void ChildStart()

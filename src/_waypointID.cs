@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class _waypointID : MonoBehaviour
+{
+	public int ID;
+}

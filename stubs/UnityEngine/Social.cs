@@ -1,0 +1,41 @@
+// Part of the plain stand-in for the Unity engine (Unity can't run here): the social API forwards to the active platform.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface IUserProfile
+    {
+        string userName { get; }
+        string id { get; }
+    }
+
+    public interface ILocalUser : IUserProfile
+    {
+        void Authenticate(Action<bool> callback);
+        bool authenticated { get; }
+    }
+
+    public interface ISocialPlatform
+    {
+        ILocalUser localUser { get; }
+        void ReportScore(long score, string board, Action<bool> callback);
+        void ReportProgress(string achievementID, double progress, Action<bool> callback);
+        void ShowAchievementsUI();
+        void ShowLeaderboardUI();
+    }
+}
+
+namespace UnityEngine
+{
+    public static class Social
+    {
+        public static ISocialPlatform Active { get; set; }
+        internal static void Reset() { Active = null; }
+        public static ILocalUser localUser { get { return Active.localUser; } }
+        public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
+        public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
+        public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
+    }
+}
