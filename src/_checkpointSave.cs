@@ -15,7 +15,7 @@ public class _checkpointSave : _checkpoint
         // when save checkpoint hit, tell game script that it has 'banked' points gained during level
         GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
         _points pointScript = gameLogic.GetComponent<_points>();
-        pointScript.pointsEarntInLevel = pointScript.pointsIncrease;
+        pointScript.pointsEarntInLevel = 0;
 
 	}
 }
