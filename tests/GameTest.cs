@@ -10,10 +10,11 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected readonly List<string> log = new List<string>();
+    readonly string prefsFolder = Directory.CreateTempSubdirectory("farm").FullName;
 
     protected GameTest()
     {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("farm").FullName);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", prefsFolder);
         Application.logMessageReceived += Keep;
         FarmScene.Build();
     }
@@ -22,6 +23,7 @@ public abstract class GameTest : IDisposable
     {
         Application.logMessageReceived -= Keep;
         Host.UnloadScene();
+        Directory.Delete(prefsFolder, true);
     }
 
     void Keep(string condition, string stackTrace, LogType type)
