@@ -8,11 +8,6 @@ public class CheckpointTests : GameTest
         return FarmScene.game.levels[level].Checkpoints[index].Checkpoint;
     }
 
-    static int Lives()
-    {
-        return System.Array.FindAll(FarmScene.game.GetComponent<_hud>().lives, l => l.activeSelf).Length;
-    }
-
     [Fact]
     public void J16_CheckpointsFollowOnWithHintAndPointsShowTheirObjectsAndWaitForHazards()
     {
@@ -57,7 +52,7 @@ public class CheckpointTests : GameTest
         Do("hold W 2.3");
         Assert.Equal(_game.ItemType.Chemicals, inventory.currentItem);
         Assert.Same(inventory.itemImages[(int)_inventory.displayedItem.chemicals], inventory.inventoryImage.texture);
-        Assert.Equal(3, Lives());
+        Assert.Equal(3, Lives);
 
         Do("hold W 3");
         Assert.True(((_returnChemicalsCheckpoint)Cp(6, 2)).chemicals.activeSelf);
@@ -182,7 +177,7 @@ public class CheckpointTests : GameTest
         Do("hold W 6");
         Assert.Equal(0, FarmScene.game.GetComponent<_inventory>().numItem);
         Do("hold D 2.571", "hold W 7");
-        Assert.Equal(2, Lives());
+        Assert.Equal(2, Lives);
         Assert.Contains("Ouch! Pothole trip.", Screen());
         Assert.Equal(_game.ItemType.Spade, FarmScene.game.GetComponent<_inventory>().currentItem);
     }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,9 @@ public abstract class GameTest : IDisposable
         foreach (string command in commands)
             FarmConsole.Execute(command);
     }
+
+    // life icons shown (losing all lives hides them and leaves the count)
+    protected static int Lives => _hud.Instance.lives.Count(l => l.activeSelf);
 
     protected static string Screen()
     {

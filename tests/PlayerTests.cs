@@ -148,7 +148,7 @@ public class PlayerTests : GameTest
         atv.mustHaveHelmet = required;
         atv.hasHelmetOn = worn;
         Do("hold W 1");
-        Assert.Equal(lives, System.Array.FindAll(FarmScene.game.GetComponent<_hud>().lives, l => l.activeSelf).Length);
+        Assert.Equal(lives, Lives);
     }
 
     [Fact]
