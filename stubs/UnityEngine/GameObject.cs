@@ -103,7 +103,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             if (!activeInHierarchy) return;
-            if (!Host.SendAll(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
+            if (!Host.Send(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!", this);
         }
 

@@ -83,9 +83,7 @@ namespace UnityEngine
             return root;
         }
 
-        internal static void Send(GameObject go, string method, object arg, bool includeDisabled) => SendAll(go, method, arg, includeDisabled);
-
-        internal static bool SendAll(GameObject go, string method, object arg, bool includeDisabled)
+        internal static bool Send(GameObject go, string method, object arg, bool includeDisabled)
         {
             bool any = false;
             foreach (Component c in go.components.ToArray())
