@@ -178,6 +178,7 @@ public class _bull : MonoBehaviour {
 		target = null;
 
 		triggered = false;
+		isPathfinding = false;
 
 		transform.position = startPos;
 		// Rotation goes to zero, not to a saved start rotation.

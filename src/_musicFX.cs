@@ -32,6 +32,8 @@ public class _musicFX : MonoBehaviour {
 	{
 		if(currentSong != levelSongs[_level] && !isMuted)
 			PlaySong(levelSongs[_level]);
+		if(isMuted)
+			currentSong = levelSongs[_level];
 	}
 
 	public void PlaySong(songName _song)

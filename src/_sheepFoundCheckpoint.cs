@@ -8,7 +8,6 @@ public class _sheepFoundCheckpoint : MonoBehaviour
     {
         if (other.CompareTag("quad"))
         {
-            levelLink.LostSheepFound();
             gameObject.SetActive(false);
             
             GameObject audioLink = GameObject.FindGameObjectWithTag("audio"); 
@@ -16,6 +15,8 @@ public class _sheepFoundCheckpoint : MonoBehaviour
           
             GameObject pointsLink = GameObject.FindGameObjectWithTag("gameLogic");
                 pointsLink.GetComponent<_points>().AddPoints(transform.position);
+            // Points first, so the last sheep's are in the points that level complete saves and reports.
+            levelLink.LostSheepFound();
         }
     }
 }

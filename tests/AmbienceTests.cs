@@ -30,6 +30,12 @@ public class AmbienceTests : FarmTest
 
         Do("click Pause", "click Restart", "press Space");
         Assert.Equal(new[] { "LifeOfRiley" }, Music());
+
+        // muted, the next level's song is the one that unmuting plays
+        Do("click Pause", "click MuteMusic", "click Continue");
+        Switch(5);
+        Do("click Pause", "click MuteMusic");
+        Assert.Equal(new[] { "RoboWestern" }, Music());
     }
 
     [Theory]

@@ -168,6 +168,7 @@ public class CheckpointTests : GameTest
         Assert.Contains("Hint: Sheep found! Find one more sheep.", Screen());
         Do("hold W 1.5");
         Assert.Equal(_menuSystem.menuScreen.levelComplete, FarmScene.menu.current);
+        Assert.Equal(300, PlayerPrefs.GetInt("points"));
     }
 
     [Fact]

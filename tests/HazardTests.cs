@@ -243,6 +243,16 @@ public class HazardTests : FarmTest
     }
 
     [Fact]
+    public void BullRestartedMidChargeIsCalmAndTakesNoLives()
+    {
+        PlayLevel(7);
+        Vector3 start = At("Bull");
+        Do("hold W 4", "hold D 1.3", "hold W 1.5", "click Pause", "click Restart", "wait 1", "press Space", "wait 2");
+        Assert.Equal(3, Lives);
+        Assert.Equal(start, At("Bull"));
+    }
+
+    [Fact]
     public void BullReachingTheQuadThrowsItsRiderOff()
     {
         PlayLevel(7);
