@@ -15,7 +15,8 @@ public static partial class FarmScene
     // the designer's "unlock to this level" setting on _game (0: off), read by the next Build
     public static int UnlockToThisLevel;
 
-    public static void Build()
+    // play false: the scene as designed, not loaded (the editor's edit mode)
+    public static void Build(bool play = true)
     {
         Host.BeginScene();
         terrain = Obj("Terrain", null, new Vector3(500, -5, 400), "terrain");
@@ -57,6 +58,8 @@ public static partial class FarmScene
             Set(achievements[i - 1], "AppleID", "achievement.level" + i);
         }
         gameLogic.GetComponent<SocialHandler>().Achievements = achievements;
+        if (!play)
+            return;
         Host.LoadScene();
         Host.Frame();   // the first frame: every script has had its Start, the main menu shows
 

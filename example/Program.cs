@@ -1,6 +1,8 @@
 // The console host: builds the farm scene, runs frames of 1/30 s and feeds the clicks and keys typed on the
 // console, one command a line; after each command it prints what the player would see.
 using System.Globalization;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,7 +11,7 @@ using Console = System.Console;
 public static class FarmConsole
 {
     const float FrameTime = 1f / 30f;
-    const string Help = "Commands: click NAME | press KEY | hold KEY[+KEY] SECONDS | wait SECONDS | quit";
+    const string Help = "Commands: click NAME | press KEY | hold KEY[+KEY] SECONDS | wait SECONDS | menu OBJECT ITEM | quit";
 
     // dotnet run --project example [-- --unlock N]: N is the designer's unlock-to-level setting
     public static void Main(string[] args)
@@ -60,6 +62,8 @@ public static class FarmConsole
         }
         else if (command == "wait" && words.Length == 2 && Seconds(words[1], out seconds))
             Host.Run(seconds);
+        else if (command == "menu" && words.Length >= 3)
+            Menu(words[1], string.Join(" ", words, 2, words.Length - 2));
         else
             Console.WriteLine(Help);
         return !Application.isQuitRequested;
@@ -99,6 +103,34 @@ public static class FarmConsole
             return;
         }
         Console.WriteLine("No button \"" + name + "\" to click.");
+    }
+
+    // The editor's context menu. As in the editor, the item runs outside play: play stops, the item runs on the
+    // scene as designed, and play starts again from the start.
+    static void Menu(string name, string item)
+    {
+        if (!Object.FindObjectsOfType<GameObject>().Any(go => go.name == name))
+            Console.WriteLine("No object \"" + name + "\" in the scene.");
+        else if (MenuItem(name, item) == null)
+            Console.WriteLine("No menu item \"" + item + "\" on \"" + name + "\".");
+        else
+        {
+            FarmScene.Build(false);
+            try { MenuItem(name, item)(); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            Host.LoadScene();
+            Host.Frame(FrameTime);
+        }
+    }
+
+    // the method marked [ContextMenu] with that item name on the scripts of the object of that name
+    static System.Action MenuItem(string name, string item)
+    {
+        foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
+            foreach (MethodInfo method in script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (script.name == name && method.GetCustomAttribute<ContextMenu>()?.menuItem == item)
+                    return () => method.Invoke(script, null);
+        return null;
     }
 
     static string At(Vector3 v)

@@ -109,32 +109,29 @@ public class AmbienceTests : FarmTest
     [Fact]
     public void J29_FixAllRenewsEveryCowAndSanityCheckReportsUnlistedHazards()
     {
+        // the cows as the levels list them; the menu item lays the scene anew, so they are told apart by pose
+        GameObject[] Cows() => FarmScene.game.levels.SelectMany(l => l.hazards).Where(h => h.CompareTag("cow")).ToArray();
+        object Pose(GameObject cow) => (cow.transform.parent.name, cow.transform.position, cow.transform.rotation,
+            string.Join(" ", cow.GetComponent<_aiCowMoving>().waypoints.Select(w => w.name + w.position)));
+        var was = Cows().ToDictionary(c => c.name, Pose);
+
+        Do("menu Tools Fix All");
         _level[] levels = FarmScene.game.levels;
-        // the scene as the designer sees it in the editor: nothing switched off by the game's start
-        foreach (_level l in levels)
-            foreach (GameObject go in l.hazards.Concat(l.Checkpoints.Select(c => c.Checkpoint.gameObject)))
-                go.SetActive(true);
-        _cow[] old = Object.FindObjectsOfType<_cow>();
-        var was = old.ToDictionary(c => c.name, c => (c.transform.parent, c.transform.position, c.transform.rotation, c.GetComponent<_aiCowMoving>().waypoints));
-
-        Object.FindObjectOfType<PrefabFixer>().FixAll();
-        _cow[] renewed = Object.FindObjectsOfType<_cow>();
-        GameObject Now(string name) => renewed.Single(c => c.transform.position == was[name].position).gameObject;
-        Assert.All(old, c => Assert.True(c == null));
+        GameObject[] renewed = Cows();
+        GameObject Now(string name) => renewed.Single(c => Pose(c).Equals(was[name]));
         Assert.Equal(was.Count, renewed.Length);
-        foreach (string name in was.Keys)
-        {
-            Transform cow = Now(name).transform;
-            Assert.Equal("Cow", cow.name);
-            Assert.Equal(was[name], (cow.parent, cow.position, cow.rotation, cow.GetComponent<_aiCowMoving>().waypoints));
-        }
-        Assert.Equal(renewed.Select(c => c.gameObject).ToHashSet(), levels.SelectMany(l => l.hazards).Where(h => h.CompareTag("cow")).ToHashSet());
-        Assert.Equal(new[] { Now("CowE"), Now("CowF") }, Object.FindObjectOfType<_paddockCowsManager>().cows);
-        Assert.Equal(new[] { Now("CowF") }, Object.FindObjectOfType<_feedOutHay>().cows);
-        Assert.Equal(Now("CowF").GetComponent<Collider>(), levels[8].GetComponentsInChildren<_invisibleWall>()[0].objectsToIgnore[0]);
+        Assert.All(was.Keys, name => Assert.Equal("Cow", Now(name).name));
+        Assert.Equal(renewed.ToHashSet(), levels.SelectMany(l => l.GetComponentsInChildren<_cow>(true)).Select(c => c.gameObject).ToHashSet());
+        Assert.Equal(new[] { Now("CowE"), Now("CowF") }, levels[8].GetComponentsInChildren<_paddockCowsManager>(true)[0].cows);
+        Assert.Equal(new[] { Now("CowF") }, levels[8].GetComponentsInChildren<_feedOutHay>(true)[0].cows);
+        Assert.Equal(Now("CowF").GetComponent<Collider>(), levels[8].GetComponentsInChildren<_invisibleWall>(true)[0].objectsToIgnore[0]);
+        PlayLevel(3);
+        Do("hold W 6", "wait 4", "hold W 8");
+        Assert.Equal(_menuSystem.menuScreen.levelComplete, FarmScene.menu.current);
 
-        levels[1].SanityCheck();
+        Do("menu Level1 Sanity Check");
         Assert.DoesNotContain("Hazard isn't assigned", log);
+        levels = FarmScene.game.levels;
         levels[5].hazards = levels[5].hazards.Where(h => h.name != "Cowpat1").ToArray();
         levels[7].hazards = levels[7].hazards.Where(h => h.name != "Gorse").ToArray();
         levels[1].SanityCheck();
