@@ -33,7 +33,6 @@ public static partial class FarmScene
         {
             // lined up on the backdrop and active, as _level.player looks the first one up before a choice is made
             characters[i] = Person("Player" + (i + 1), null, new Vector3(-10 - 2 * i, 0, -10), "mainPlayer");
-            Box(characters[i], new Vector3(0.6f, 1.8f, 0.6f)).center = new Vector3(0, 0.9f, 0);
             characters[i].AddComponent<_player>().cameraTarget = Child(characters[i], "CameraTarget", new Vector3(0, 1, 0));
         }
         BuildQuad();
@@ -70,13 +69,14 @@ public static partial class FarmScene
         return Obj(name, parent.transform, parent.transform.TransformPoint(local), tag);
     }
 
-    // A character or a rider: body, animator, ragdoll and the accessories it wears.
+    // A character or a rider: body, collider, animator, ragdoll and the accessories it wears.
     static GameObject Person(string name, Transform parent, Vector3 position, string tag)
     {
         GameObject go = Obj(name, parent, position, tag);
         Rigidbody body = Body(go, false);
         body.mass = 70;
         body.drag = 4;
+        Box(go, new Vector3(0.6f, 1.8f, 0.6f)).center = new Vector3(0, 0.9f, 0);
         go.AddComponent<Animator>();
         go.AddComponent<_ragdoll>();
         _playerAccessories wear = go.AddComponent<_playerAccessories>();
@@ -97,6 +97,8 @@ public static partial class FarmScene
             riders[i] = Person(kind + (i + 1), vehicle.transform, vehicle.transform.position, tag);
             riders[i].AddComponent<_quadBoy>();
             Body(riders[i], true);
+            // seated inside its vehicle's box: the pair is kept out of collisions
+            Physics.IgnoreCollision(riders[i].GetComponent<Collider>(), vehicle.GetComponent<Collider>());
             riders[i].SetActive(false);
         }
         return riders;
@@ -109,9 +111,13 @@ public static partial class FarmScene
         return fx;
     }
 
-    static ParticleSystem FxRig(string name)
+    // An effect the game shows when it needs it: not playing at load, and switched off unless the game only plays it (the splash).
+    static ParticleSystem FxRig(string name, bool active = false)
     {
-        return Quiet(Particles(name + "Particles", Obj(name, null, Vector3.zero).transform, Vector3.zero));
+        ParticleSystem fx = Quiet(Particles(name + "Particles", Obj(name, null, Vector3.zero).transform, Vector3.zero));
+        fx.playOnAwake = false;
+        fx.transform.parent.gameObject.SetActive(active);
+        return fx;
     }
 
     static void BuildAudio()
@@ -210,7 +216,7 @@ public static partial class FarmScene
         game.player = sharedPlayer;
         game.quad = quad;
         game.fxCheckpointParticleSystem = FxRig("CheckpointFX");
-        game.fxSplashParticleSystem = FxRig("SplashFX");
+        game.fxSplashParticleSystem = FxRig("SplashFX", true);
         game.fxCheckpointPerfect = FxRig("PerfectFX");
         game.fxCheckpointComplete = FxRig("CompleteFX");
 
@@ -244,6 +250,7 @@ public static partial class FarmScene
     static Button Btn(Transform parent, string name, UnityAction action)
     {
         Button b = Obj(name, parent, parent.position).AddComponent<Button>();
+        b.onClick.AddListener(audio.GetComponent<_soundfx>().PlayButtonClick);
         if (action != null)
             b.onClick.AddListener(action);
         return b;
@@ -393,6 +400,7 @@ public static partial class FarmScene
         s = UI(_menuSystem.menuScreen.gameComplete);
         Label(s, "Title", "Well done! You finished the game.");
         Btn(s, "Continue", menu.GameCompleteContinuePressed);
+        Btn(s, "ForParents", menu.ParentsClicked);
 
         s = UI(_menuSystem.menuScreen.levelFail);
         Label(s, "Title", "Uh-oh! You lost all your lives.");
@@ -427,9 +435,9 @@ public static partial class FarmScene
         for (int i = 1; i < levels.Length; i++)
         {
             menu.levelSelectImages[i - 1] = BlankSprite();
-            _levelSelectButton b = Obj("Level" + i, s, Vector3.zero).AddComponent<_levelSelectButton>();
+            _levelSelectButton b = Btn(s, "Level" + i, null).gameObject.AddComponent<_levelSelectButton>();
             b.LevelNumID = i;
-            b.Button = b.gameObject.AddComponent<Button>();
+            b.Button = b.GetComponent<Button>();
             b.Title = Label(b.transform, "Level" + i + "Title", levels[i].IsFreeRoamingLevel ? "Free Roaming" : "Level " + i);
             b.Description = Label(b.transform, "Level" + i + "Description", "");
             b.Image = Obj("Level" + i + "Image", b.transform, Vector3.zero).AddComponent<Image>();

@@ -22,7 +22,7 @@
 //     (faces -z at z -5, danger zone z -4.4..-2.4: kicks the player backing in, or the quad: `hold W 3`, `hold S 3`)
 // L3  _levelThree  "Gates and the save point": UseSaveCheckpoint, RestartCheckpointID 2
 //     z 4 cp0 _checkpointGate (opens Gate and FieldGate) | z 9 Gate (_padlockedGate, hinge at side -2.5, closed
-//     across the path, padlock shown when closed), FieldGate (_gate at side +3, beside the path) | z 13 cp1 _checkpointSave (banks points; saves gate, hazard counts, cows)
+//     across the path, padlock shown when closed), FieldGate (_gate at side +3, beside the path) | z 13 cp1 _checkpointSave (banks points; saves gates, hazard counts, cows)
 //     | z 16-18 CowC's safe zone across the path (cow at side +2.5 faces -x; walks off to +x: fixed) |
 //     z 21 cp2 _checkpointGate [1] (closes both gates behind) | z 27 cp3 _checkpoint (last) | side -4 z 16-26 Pond
 //     (trigger tagged water: drowning; after cp2, `hold W 8.2` from the start: `hold A 1.3`, `hold W 1`) |
@@ -158,10 +158,10 @@ public static partial class FarmScene
         gate.speed = 3;
         Box(Child(gate.gameObject, "Panel", new Vector3(1.5f, 0, 0)), new Vector3(3, 1.2f, 0.2f)).center = new Vector3(0, 0.6f, 0);
         gate.padlock = Deco("Padlock", 0.3f, 9, gate.transform);
-        l.Gates = new[] { new GateData { Gate = gate, StartAction = GateData.GateActions.Close } };
         _gate fieldGate = Obj("FieldGate", root, P(3, 9)).AddComponent<_gate>();
         fieldGate.openAngle = 90;
         fieldGate.speed = 3;
+        l.Gates = new[] { new GateData { Gate = gate, StartAction = GateData.GateActions.Close }, new GateData { Gate = fieldGate, StartAction = GateData.GateActions.Close } };
         _checkpointGate open = Cp<_checkpointGate>("Checkpoint0", 4, "Open the gate", 0, Icon.padlock);
         open.gate = gate.gameObject;
         open.extraGates = new[] { fieldGate.gameObject };

@@ -10,9 +10,11 @@ public class FlowTests : MenuFlowTest
     public void J6_LevelCompleteStoresUnlocksReportsAndLeadsOnToGameComplete()
     {
         PlayLevel(1);
+        Transform perfect = FarmScene.game.fxCheckpointPerfect.transform.parent;
+        Assert.False(perfect.gameObject.activeSelf || FarmScene.game.fxCheckpointComplete.transform.parent.gameObject.activeSelf);
+        Assert.False(FarmScene.game.fxSplashParticleSystem.isPlaying);
         Do("hold W 7.2");
         Assert.Equal(S.levelComplete, Current);
-        Transform perfect = FarmScene.game.fxCheckpointPerfect.transform.parent;
         Assert.True(perfect.gameObject.activeSelf);
         Assert.Equal(21, perfect.position.z);
         Assert.Equal(300, PlayerPrefs.GetInt("points"));
@@ -53,7 +55,7 @@ public class FlowTests : MenuFlowTest
         _level level = FarmScene.game.levels[3];
         Assert.Equal(2, level.currentCheckpoint);
         Assert.Equal(1, level.Checkpoints[2].Checkpoint.numHazardsToFix);
-        Assert.True(level.Gates[0].Gate.isOpen);
+        Assert.All(level.GetComponentsInChildren<_gate>(), gate => Assert.True(gate.isOpen));
         Assert.False(level.hazards.Select(h => h.GetComponent<_cow>()).Single(c => c != null).isPathfinding);
     }
 

@@ -44,8 +44,10 @@ public class MenuTests : MenuFlowTest
     [Fact]
     public void J2_NewGameGoesThroughIntroCharacterAndLevelSelectToPlay()
     {
+        AudioSource click = FarmScene.audio.GetComponent<_soundfx>().audioClips[(int)_soundfx.soundFXType.buttonClick];
         Do("click Play");
         Assert.Equal(S.rosieIntro, Current);
+        Assert.True(click.isPlaying);
         Do("click Play");
         Assert.Contains("Buttons: Character1, Character2, Character3, Character4", Screen());
         Do("click Character2");
@@ -54,8 +56,9 @@ public class MenuTests : MenuFlowTest
         Assert.Same(FarmScene.menu.LevelUnavailable, LevelButton(2).Image.material);
         Assert.False(LevelButton(9).gameObject.activeSelf);
 
-        Do("click Level2");
+        Do("wait 1", "click Level2");
         Assert.Equal(S.levelSelect, Current);
+        Assert.True(click.isPlaying);
         Do("click Level1");
         Assert.Equal(S.levelBegin, Current);
         Assert.Contains("LevelNumber: Level 1", Screen());
@@ -112,6 +115,11 @@ public class MenuTests : MenuFlowTest
         Assert.Equal(S.start, Current);
         Assert.False(Shown(S.forParents) || Shown(S.forParents2));
         Assert.True(Shown(S.start));
+
+        PlayLevel(10);
+        Do("hold W 9", "press Space", "click ForParents");
+        Assert.Equal(S.forParents, Current);
+        Assert.False(Shown(S.gameComplete));
     }
 
     [Fact]
