@@ -120,7 +120,7 @@ public class HazardTests : FarmTest
     }
 
     [Theory]
-    [InlineData(3, "CowC", 3, "", 309, 24, "hold W 5.5")]
+    [InlineData(3, "CowC", 3, "", 307, 21, "hold W 5.5")]
     [InlineData(2, "CowD", 2, "Ouch! Cow kick player.", 200, -5, "hold S 1")]
     [InlineData(2, "CowD", 2, "Ouch! Cow kick quad.", 200, -5, "hold W 3", "hold S 3", "wait 0.5")]
     public void J22_CowWalksOffFromTheSafeSideAndKicksFromTheDangerSide(int level, string cow, int lives, string message, float x, float z, params string[] path)
@@ -155,14 +155,16 @@ public class HazardTests : FarmTest
     {
         PlayLevel(8);
         _aiMoving van = UnityEngine.Object.FindObjectOfType<_deliveryVanHit>().GetComponent<_aiMoving>();
-        var sought = new System.Collections.Generic.List<int> { van.currentWaypoint };
+        // the waypoint sought and the van's heading to the nearest quarter turn
+        (int, double) Leg() => (van.currentWaypoint, Math.Round(van.transform.eulerAngles.y / 90) % 4 * 90);
+        var sought = new System.Collections.Generic.List<(int, double)> { Leg() };
         for (int i = 0; i < 16; i++)
         {
             Do("wait 0.5");
-            if (van.currentWaypoint != sought[sought.Count - 1])
-                sought.Add(van.currentWaypoint);
+            if (van.currentWaypoint != sought[sought.Count - 1].Item1)
+                sought.Add(Leg());
         }
-        Assert.Equal(new[] { 1, 2, 3, 0, 1 }, sought);
+        Assert.Equal(new[] { (1, 90.0), (2, 180.0), (3, 270.0), (0, 0.0), (1, 90.0) }, sought);
 
         Do("hold S 1", "wait 0.5");
         Assert.Equal(0, Lives);

@@ -62,7 +62,11 @@ public class PlayerTests : GameTest
         Assert.Same(cam.atvTarget, cam.target);
         Assert.True(Ahead(FarmScene.quad, FarmScene.mainCamera) < -4);
 
-        Host.KeyUp(KeyCode.W);
+        Do("hold W+D 0.4", "hold W 0.5");
+        Assert.Contains("Hazard: Ouch! Pothole hit.", Screen());
+        Vector3 jolted = FarmScene.quad.transform.position;
+        Do("hold W 1.5");
+        Assert.True(Vector3.Distance(jolted, FarmScene.quad.transform.position) > 7);
         Hold(KeyCode.S, 4);
         Host.KeyUp(KeyCode.S);
         Assert.True(Ahead(FarmScene.quad, FarmScene.mainCamera) > 4);
@@ -178,6 +182,7 @@ public class PlayerTests : GameTest
         Do("wait 2");
         Assert.True(FarmScene.game.GetComponent<_hud>().hasDied);
         Assert.Contains("Ouch! " + message + ".", Screen());
+        Assert.True(atv.rider.transform.position.y > -0.1f);
     }
 
     [Theory]

@@ -47,7 +47,7 @@ namespace UnityEngine.AI
 
         static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
 
-        // Straight towards the destination at speed, keeping its height; stops within stoppingDistance.
+        // Straight towards the destination at speed, keeping its height and facing the way it goes; stops within stoppingDistance.
         void Update()
         {
             currentVelocity = Vector3.zero;
@@ -60,6 +60,7 @@ namespace UnityEngine.AI
             float step = System.Math.Min(speed * dt, dist);
             Vector3 dir = to / dist;
             transform.position += dir * step;
+            transform.rotation = Quaternion.LookRotation(dir);
             remaining = dist - step;
             currentVelocity = dt > 0f ? dir * (step / dt) : Vector3.zero;
         }

@@ -199,7 +199,7 @@ namespace UnityEngine
                     now.Add(p);
                 }
 
-            foreach (Pair p in pushes) PushOut(p);
+            foreach (Pair p in pushes) PushOut(p, dt);
 
             HashSet<Pair> before = contacts;
             contacts = now;
@@ -214,8 +214,9 @@ namespace UnityEngine
             }
         }
 
-        // Pushes the non-kinematic body out of the solid along the axis of least overlap (not a frozen one).
-        static void PushOut(Pair p)
+        // Pushes the non-kinematic body out of the solid along the axis of least overlap (not a frozen one). A body
+        // resting on it with no rotation constraint settles back to level pitch and roll, keeping its heading.
+        static void PushOut(Pair p, float dt)
         {
             Collider body = Dynamic(p.a.attachedRigidbody) ? p.a : p.b;
             Collider solid = body == p.a ? p.b : p.a;
@@ -234,6 +235,9 @@ namespace UnityEngine
             if (axis < 0) return;
             rb.transform.position += Unit(axis) * move;
             rb.velocity -= Axis(rb.velocity, axis);
+            if (axis != 1 || move <= 0f || (rb.constraints & RigidbodyConstraints.FreezeRotation) != 0) return;
+            Vector3 e = rb.transform.eulerAngles;
+            rb.transform.eulerAngles = new Vector3(Mathf.LerpAngle(e.x, 0f, 4f * dt), e.y, Mathf.LerpAngle(e.z, 0f, 4f * dt));
         }
 
         static void Deliver(Pair p, string method)
