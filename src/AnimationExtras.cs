@@ -11,15 +11,15 @@ public class AnimationExtras : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Advances enabled states by real time, so animations keep playing while Time.timeScale is
-	/// zero.
+	/// Adds to enabled states the real time that the Animation's own advance by game time misses,
+	/// so animations keep playing while Time.timeScale is zero.
 	/// </summary>
 	private void Update() 
 	{
 		foreach(AnimationState state in Animation)
 		{
 			if(state.enabled)
-				state.time += Time.unscaledDeltaTime;
+				state.time += Time.unscaledDeltaTime - Time.deltaTime;
 		}
 	}
 }

@@ -78,7 +78,7 @@ public class _aiMoving : MonoBehaviour
 	public virtual void FinalWaypointAction()
 	{
 		// Default behaviour loops back to the first waypoint.
-		currentWaypoint = 0;
+		currentWaypoint = startWaypoint;
 		waypointIndex = 0;
 		agent.SetDestination(waypoints[waypointIndex].position);
 	}

@@ -360,8 +360,8 @@ public class _atv : MonoBehaviour {
 			forwardPos.x -= factor;
 			forwardPos.z += factor;
 		} else {
-			forwardPos.x += factor;
-			forwardPos.z += factor;
+			forwardPos.x -= factor;
+			forwardPos.z -= factor;
 		}
 
 		Rigidbody rb = gameObject.GetComponent<Rigidbody>();

@@ -179,6 +179,8 @@ public class _bull : MonoBehaviour {
 
 		triggered = false;
 		isPathfinding = false;
+		coolingDown = false;
+		cooldownTimer = 0;
 
 		transform.position = startPos;
 		// Rotation goes to zero, not to a saved start rotation.

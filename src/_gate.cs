@@ -58,7 +58,7 @@ public class _gate : MonoBehaviour {
 
 	public void  OpenGate()
 	{
-		if(!isOpen)
+		if(!isOpen || closedAnimPlaying)
 		{
 			OnOpen();
 			
@@ -78,7 +78,7 @@ public class _gate : MonoBehaviour {
 
 	public void  CloseGate()
 	{
-		if(isOpen)
+		if(isOpen || openAnimPlaying)
 		{
 			closedAnimPlaying = true;
 			openAnimPlaying = false;
@@ -98,7 +98,7 @@ public class _gate : MonoBehaviour {
 		
 		bool returnValue = false;
 		
-		float tempValue = Mathf.Abs( firstAngle - secondAngle );
+		float tempValue = Mathf.Abs( Mathf.DeltaAngle( firstAngle, secondAngle ) );
 		
 		if(tempValue < 1.0){
 			returnValue = true;	

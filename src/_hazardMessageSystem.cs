@@ -215,8 +215,8 @@ public class _hazardMessageSystem : MonoBehaviour
 
     public void SetQueuedMessage(string _message, _hazardMessageSystem.hintMessageIcon _icon)
     {
-        this.uiHelpMessage.text = _message;
-        this.currentIcon = (int)_icon;
+        this.queuedMessage = _message;
+        this.queuedIcon = (int)_icon;
         this.EnteredScreen();
     }
 

@@ -53,7 +53,7 @@ public class _item : MonoBehaviour {
 				}
 			}
 		}
-		if (destroyAfter)
+		if (canPickUp && destroyAfter)
 			this.gameObject.SetActive (false);
 	}
 

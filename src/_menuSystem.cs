@@ -402,6 +402,7 @@ public class _menuSystem : MonoBehaviour {
 		menuObjects[(int)menuScreen.quitConfirm].SetActive(false);
 		menuObjects[(int)menuScreen.start].SetActive(true);
 		current = menuScreen.start;
+		levelTries = 1;
 	}
 	
 	// level complete

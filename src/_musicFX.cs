@@ -55,7 +55,8 @@ public class _musicFX : MonoBehaviour {
 
 	public void PlaySpecialMusic(songName _song)
 	{
-		songs[(int)currentSong].Pause();
+		if(currentSong != songName.None)
+			songs[(int)currentSong].Pause();
 		if(!isMuted)
 			songs[(int)_song].Play();
 		currentSong = _song;
@@ -64,19 +65,22 @@ public class _musicFX : MonoBehaviour {
 	public void StopSpecialMusic(int _level)
 	{
 		songs[(int)currentSong].Stop();
-		songs[(int)levelSongs[_level]].Play();
+		if(!isMuted)
+			songs[(int)levelSongs[_level]].Play();
 		currentSong = levelSongs[_level];
 	}
 
 	public void MuteAll()
 	{
-		songs[(int)currentSong].Pause();
+		if(currentSong != songName.None)
+			songs[(int)currentSong].Pause();
 		isMuted = true;
 	}
 
 	public void UnMuteAll()
 	{
-		songs[(int)currentSong].Play();
+		if(currentSong != songName.None)
+			songs[(int)currentSong].Play();
 		isMuted = false;
 	}
 }

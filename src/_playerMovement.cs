@@ -41,7 +41,9 @@ public class _playerMovement : MonoBehaviour
     }
 
     public void Reset(){
-         playerAnimator.SetBool("isWalking", false);
+         // Unity also sends Reset in the editor, before playerAnimator is linked.
+         if (playerAnimator != null)
+             playerAnimator.SetBool("isWalking", false);
          ForwardDown = false;
         ReverseDown = false;
         LeftDown = false;

@@ -86,6 +86,7 @@ public class _points : MonoBehaviour
             fx.Stop();
             fx.Play();
         }
+        StopAllCoroutines();
         StartCoroutine(_game.hideAfterSeconds(1f, pointsFX));
     }
 

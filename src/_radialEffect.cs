@@ -13,6 +13,6 @@ public class _radialEffect : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        gameObject.transform.Rotate(forward, rotationSpeed * Time.deltaTime);
+        gameObject.transform.Rotate(forward, rotationSpeed * Time.deltaTime, Space.World);
 	}
 }

@@ -31,7 +31,7 @@ List<GameObject> undrawnSplats, drawnSplats;
 				{
 					cowpat.SetActive(false);
 					Color current = cr.GetColor();
-					current.a = 255;
+					current.a = 1;
 					cr.SetColor(current);
 
 					RawImage image = cowpat.GetComponent<RawImage>();

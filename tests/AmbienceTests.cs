@@ -27,8 +27,10 @@ public class AmbienceTests : FarmTest
         Assert.Equal(new[] { "LifeOfRiley" }, Music());
         Do("click Continue", "hold S 2.5");
         Assert.Equal(new[] { "RoboWestern" }, Music());
+        Do("click Pause", "click MuteMusic", "click Continue", "hold W 2");
+        Assert.Empty(Music());
 
-        Do("click Pause", "click Restart", "press Space");
+        Do("click Pause", "click MuteMusic", "click Restart", "press Space");
         Assert.Equal(new[] { "LifeOfRiley" }, Music());
 
         // muted, the next level's song is the one that unmuting plays
@@ -80,7 +82,7 @@ public class AmbienceTests : FarmTest
 
         Do("click Pause", "wait 1");
         AnimationState bounce = Object.FindObjectOfType<AnimationExtras>().GetComponent<Animation>().Cast<AnimationState>().First();
-        Assert.True(bounce.time > 0.9f);
+        Assert.InRange(bounce.time, 0.9f, 1.1f);
         Do("click Continue", "hold W 5");
         Assert.True(Part("ShedFull").activeSelf);
         Transform radial = Object.FindObjectOfType<_radialEffect>().transform;

@@ -128,6 +128,7 @@ public class CheckpointTests : GameTest
     [Theory]
     [InlineData(90, 9)]
     [InlineData(270, 351)]
+    [InlineData(-90, 351)]
     public void GateEasesTheShortWayToItsOpenAngleAndIsOpenOnlyOnceThere(float openAngle, float afterOneFrame)
     {
         PlayLevel(3);
@@ -139,7 +140,7 @@ public class CheckpointTests : GameTest
         Assert.False(gate.isOpen);
         Do("wait 2");
         Assert.True(gate.isOpen);
-        Assert.Equal(openAngle, gate.transform.eulerAngles.y, 1f);
+        Assert.Equal((openAngle + 360) % 360, gate.transform.eulerAngles.y, 1f);
     }
 
     [Fact]

@@ -153,6 +153,9 @@ public class HazardTests : FarmTest
     [Fact]
     public void J24_DeliveryVanLoopsItsRouteAndRunsThePlayerDown()
     {
+        // numbered from 10, so the loop goes back to the first waypoint's ID, not to 0
+        foreach (_waypointID stop in FarmScene.game.levels[8].GetComponentsInChildren<_waypointID>(true).Where(w => w.name.StartsWith("VanStop")))
+            stop.ID += 10;
         PlayLevel(8);
         _aiMoving van = UnityEngine.Object.FindObjectOfType<_deliveryVanHit>().GetComponent<_aiMoving>();
         // the waypoint sought and the van's heading to the nearest quarter turn
@@ -164,7 +167,7 @@ public class HazardTests : FarmTest
             if (van.currentWaypoint != sought[sought.Count - 1].Item1)
                 sought.Add(Leg());
         }
-        Assert.Equal(new[] { (1, 90.0), (2, 180.0), (3, 270.0), (0, 0.0), (1, 90.0) }, sought);
+        Assert.Equal(new[] { (11, 90.0), (12, 180.0), (13, 270.0), (10, 0.0), (11, 90.0) }, sought);
 
         Do("hold S 1", "wait 0.5");
         Assert.Equal(0, Lives);
@@ -249,9 +252,16 @@ public class HazardTests : FarmTest
     {
         PlayLevel(7);
         Vector3 start = At("Bull");
-        Do("hold W 4", "hold D 1.3", "hold W 1.5", "click Pause", "click Restart", "wait 1", "press Space", "wait 2");
+        Do("hold W 4", "hold D 1.3", "hold W 1.5");
+        Vector3 inField = _level.player.transform.position;
+        Do("click Pause", "click Restart", "wait 1", "press Space", "wait 2");
         Assert.Equal(3, Lives);
         Assert.Equal(start, At("Bull"));
+
+        // the restart ended the charge's cool-down too: stepping back into the field brings a new charge
+        _level.player.transform.position = inField;
+        Do("wait 0.2");
+        Assert.Equal(5f, Part("Bull").GetComponent<NavMeshAgent>().speed);
     }
 
     [Fact]

@@ -189,7 +189,7 @@ public class PlayerTests : GameTest
     [InlineData(0, 25, 25, -1)]
     [InlineData(1, 25, 335, -1)]
     [InlineData(2, 335, 25, 1)]
-    [InlineData(3, 25, 25, 1)]
+    [InlineData(3, 335, 335, 1)]
     public void PotholeTiltsAndPushesTheQuadByTheWheelClosestToIt(int wheel, float tiltX, float tiltZ, int push)
     {
         PlayLevel(9);

@@ -45,5 +45,7 @@ namespace UnityEngine
             Host.Advance(co);
             return co;
         }
+
+        public void StopAllCoroutines() => Host.coroutines.RemoveAll(co => co.owner == this);
     }
 }

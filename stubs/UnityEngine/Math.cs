@@ -229,12 +229,12 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
         // the short way round
-        public static float LerpAngle(float a, float b, float t)
+        public static float DeltaAngle(float current, float target)
         {
-            float d = Repeat(b - a, 360f);
-            if (d > 180f) d -= 360f;
-            return a + d * Clamp01(t);
+            float d = Repeat(target - current, 360f);
+            return d > 180f ? d - 360f : d;
         }
+        public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
     }
 
     public static class Random

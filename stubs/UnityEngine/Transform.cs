@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    public enum Space { World = 0, Self = 1 }
+
     public class Transform : Component
     {
         internal Vector3 lp;
@@ -48,6 +50,11 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle) => lr = lr * Quaternion.Euler(xAngle, yAngle, zAngle);
         public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
         public void Rotate(Vector3 axis, float angle) => lr = lr * Quaternion.AngleAxis(angle, axis);
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) Rotate(axis, angle);
+            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+        }
         public void Translate(Vector3 translation) => position += rotation * translation;
 
         public Transform parent { get => par; set => SetParent(value, true); }
