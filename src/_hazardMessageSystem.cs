@@ -106,10 +106,7 @@ public class _hazardMessageSystem : MonoBehaviour
         if (this.uiHazardObject.gameObject.active)
             return false;
 
-        bool fFirstEmail = true;
-
         Analytics.gua.sendEventHit("Hazard encountered", _type.ToString(), null, -1);
-        fFirstEmail = false;
 
         this.SetupMessage(false);
         if (!this.screenDisplaying)
@@ -121,7 +118,7 @@ public class _hazardMessageSystem : MonoBehaviour
             this.messageDisplayTimer = 0f;
         }
 
-        return fFirstEmail;
+        return false;
     }
 
     public void ClearHazardMessage()
@@ -150,18 +147,13 @@ public class _hazardMessageSystem : MonoBehaviour
 
     public void SetupMessage(bool _setup)
     {
-        GameObject gameObject = GameObject.FindGameObjectWithTag("mainPlayer");
-        GameObject gameObject2 = GameObject.FindGameObjectWithTag("sharedPlayer");
-        GameObject gameObject3 = GameObject.FindGameObjectWithTag("gameLogic");
-        gameObject3.GetComponent<_input>().disabled = _setup;
+        GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
+        gameLogic.GetComponent<_input>().disabled = _setup;
         if (!_setup)
         {
             this.uiHazardMessage.text = string.Empty;
             this.uiHazardObject.SetActive(false);
             this.helpMessageDisplaying = false;
-        }
-        else
-        {
         }
     }
 

@@ -7,8 +7,8 @@ public class _helmetAdditionalCheckpoint : _additionalCheckpoint
     public override void ExtraResponse()
     {
         this.quad.GetComponent<_atv>().hasHelmetOn = true;
-        GameObject gameObject = GameObject.FindGameObjectWithTag("mainPlayer");
-        gameObject.GetComponent<_playerAccessories>().EnableHelmet(true);
+        GameObject player = GameObject.FindGameObjectWithTag("mainPlayer");
+        player.GetComponent<_playerAccessories>().EnableHelmet(true);
     }
 	
     public override void playerGotOnQuad()

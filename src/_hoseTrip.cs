@@ -7,14 +7,13 @@ public class _hoseTrip : MonoBehaviour
     {
         if (other.CompareTag("mainPlayer"))
         {
-            GameObject gameObject = GameObject.FindGameObjectWithTag("gameLogic");
-            bool flag = gameObject.GetComponent<_hazardMessageSystem>().DisplayHazardMessage(_hazardMessageSystem.hazardMessageType.hoseTrip);
-            if (!flag)
+            GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
+            if (!gameLogic.GetComponent<_hazardMessageSystem>().DisplayHazardMessage(_hazardMessageSystem.hazardMessageType.hoseTrip))
             {
                 Vector3 direction = other.transform.forward.normalized * this.forceMultiplier;
                 other.GetComponent<_player>().Ragdoll(direction);
-                _hud component = gameObject.GetComponent<_hud>();
-                component.LostALife();
+                _hud hudScript = gameLogic.GetComponent<_hud>();
+                hudScript.LostALife();
             }
         }
     }

@@ -36,11 +36,9 @@ public class _hud : MonoBehaviour
     {
         this.currentLife = 3;
         this.hasDied = false;
-        GameObject[] array = this.lives;
-        for (int i = 0; i < array.Length; i++)
+        foreach (GameObject life in this.lives)
         {
-            GameObject gameObject = array[i];
-            gameObject.SetActive(true);
+            life.SetActive(true);
         }
     }
 
@@ -84,38 +82,36 @@ public class _hud : MonoBehaviour
         this.hasDied = true;
         this.restart = true;
         this.DisableInput();
-        GameObject[] array = this.lives;
-        for (int i = 0; i < array.Length; i++)
+        foreach (GameObject life in this.lives)
         {
-            GameObject gameObject = array[i];
-            gameObject.SetActive(false);
+            life.SetActive(false);
         }
     }
 
     public void PlayCowpatSplat()
     {
-        Animation component = this.cowpatSplat.GetComponent<Animation>();
-        component.Play();
-        component.IsPlaying("cowpatSplat");
+        Animation splatAnimation = this.cowpatSplat.GetComponent<Animation>();
+        splatAnimation.Play();
+        splatAnimation.IsPlaying("cowpatSplat");
     }
 
     public void DisableInput()
     {
-        GameObject gameObject = GameObject.FindGameObjectWithTag("quad");
-        if (gameObject != null)
+        GameObject quad = GameObject.FindGameObjectWithTag("quad");
+        if (quad != null)
         {
-            gameObject.GetComponent<_vehicleMovement>().disabled = true;
+            quad.GetComponent<_vehicleMovement>().disabled = true;
         }
-        GameObject gameObject2 = GameObject.FindGameObjectWithTag("mainPlayer");
-        GameObject gameObject3 = GameObject.FindGameObjectWithTag("sharedPlayer");
-        if (gameObject2 != null)
+        GameObject mainPlayer = GameObject.FindGameObjectWithTag("mainPlayer");
+        GameObject sharedPlayer = GameObject.FindGameObjectWithTag("sharedPlayer");
+        if (mainPlayer != null)
         {
-            gameObject3.GetComponent<_playerMovement>().DisableInput(true);
+            sharedPlayer.GetComponent<_playerMovement>().DisableInput(true);
         }
-        GameObject gameObject4 = GameObject.FindGameObjectWithTag("tractor");
-        if (gameObject4 != null)
+        GameObject tractor = GameObject.FindGameObjectWithTag("tractor");
+        if (tractor != null)
         {
-            gameObject4.GetComponent<_vehicleMovement>().disabled = true;
+            tractor.GetComponent<_vehicleMovement>().disabled = true;
         }
     }
 }
