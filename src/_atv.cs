@@ -238,8 +238,8 @@ public class _atv : MonoBehaviour {
 		GetComponent<_vehicleMovement> ().isOn = false;
 
 		// Setting the dual player controls
-		GameObject gameLogicP1 = GameObject.FindGameObjectWithTag ("gameLogic");
-		_menuSystem menuSystem = gameLogicP1.GetComponent<_menuSystem> ();
+		GameObject gameLogic = GameObject.FindGameObjectWithTag ("gameLogic");
+		_menuSystem menuSystem = gameLogic.GetComponent<_menuSystem> ();
 		menuSystem.SetWalkingControls();
 
 		Rigidbody rb = GetComponent<Rigidbody> ();

@@ -109,18 +109,18 @@ public class _cameraMovement : MonoBehaviour {
 	/// </summary>
 	private Vector3 targetPosition{
 		get{
-			float lastPos = target.transform.localPosition.z;
+			float offsetZ = target.transform.localPosition.z;
 			if(reversalTween < 1){
-				lastPos -= Mathf.Lerp(0, target.transform.localPosition.z, reversalTweenSmoother);
+				offsetZ -= Mathf.Lerp(0, target.transform.localPosition.z, reversalTweenSmoother);
 			}else{
-				lastPos *= -1;
+				offsetZ *= -1;
 			}
-			Vector3 last_pos = target.transform.localPosition;
-			Vector3 ogPos = target.transform.localPosition;
-			ogPos.z = lastPos;
-			target.transform.localPosition = ogPos;
+			Vector3 originalPos = target.transform.localPosition;
+			Vector3 offsetPos = target.transform.localPosition;
+			offsetPos.z = offsetZ;
+			target.transform.localPosition = offsetPos;
 			Vector3 returnPos = target.transform.position;
-			target.transform.localPosition = last_pos;
+			target.transform.localPosition = originalPos;
 			return returnPos;
 		}
 	}
@@ -133,10 +133,10 @@ public class _cameraMovement : MonoBehaviour {
 	{
 		if(!disabled && !_hud.Instance.hasDied){
 			float wantedRotationAngle = transform.eulerAngles.y;
-			float wantedHeight = target.transform.eulerAngles.y;
+			float targetAngle = target.transform.eulerAngles.y;
 			
 			if(_reversalTween == 1){
-				wantedHeight += 180;
+				targetAngle += 180;
 			}
 			
 			// Calculate the current rotation angles
@@ -149,7 +149,7 @@ public class _cameraMovement : MonoBehaviour {
 				t = 1;
 			}
 			// Damp the rotation around the y-axis
-			wantedRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedHeight, t);
+			wantedRotationAngle = Mathf.LerpAngle (currentRotationAngle, targetAngle, t);
 			Quaternion currentRotation = Quaternion.Euler (0, wantedRotationAngle, 0);
 			currentRotation *= rotation;
 			

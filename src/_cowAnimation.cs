@@ -57,8 +57,8 @@ public class _cowAnimation : MonoBehaviour
         if (timer > maxTime)
         {
             int index = Next();
-            string stringIndex = (cowActivity)index + "";
-            cowAnimator.SetTrigger(stringIndex);
+            string activity = (cowActivity)index + "";
+            cowAnimator.SetTrigger(activity);
 
             timer = 0f;
             SetRandomTime();

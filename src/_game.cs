@@ -206,10 +206,10 @@ public class _game : MonoBehaviour {
 
         #region Disable input as whole level is over
         GameObject mainPlayer = GameObject.FindGameObjectWithTag("mainPlayer");
-        GameObject secondPlayer = GameObject.FindGameObjectWithTag("sharedPlayer");
+        GameObject sharedPlayer = GameObject.FindGameObjectWithTag("sharedPlayer");
         if (mainPlayer != null)
         {
-            secondPlayer.GetComponent<_playerMovement>().DisableInput(true);
+            sharedPlayer.GetComponent<_playerMovement>().DisableInput(true);
         }
 
         GameObject tractor = GameObject.FindGameObjectWithTag("tractor");
@@ -357,10 +357,10 @@ public class _game : MonoBehaviour {
         // A level with no checkpoints queues no message.
         if (levels[currentLevel].Checkpoints.Length >= 1)
         {
-            string s = levels[currentLevel].Checkpoints[0].Checkpoint.hintMessage;
-            _hazardMessageSystem.hintMessageIcon i = levels[currentLevel].Checkpoints[0].Checkpoint.icon;
+            string message = levels[currentLevel].Checkpoints[0].Checkpoint.hintMessage;
+            _hazardMessageSystem.hintMessageIcon icon = levels[currentLevel].Checkpoints[0].Checkpoint.icon;
 
-            GetComponent<_hazardMessageSystem>().SetQueuedMessage(s, i);
+            GetComponent<_hazardMessageSystem>().SetQueuedMessage(message, icon);
         }
     }
 

@@ -19,7 +19,7 @@ public class _input : MonoBehaviour
     private void Update()
     {
         bool anyKeyDown = Input.anyKeyDown;
-        bool anyKeyDown2 = anyKeyDown && !Input.GetKeyDown(KeyCode.UpArrow) && !Input.GetKeyDown(KeyCode.DownArrow) && !Input.GetKeyDown(KeyCode.LeftArrow) && !Input.GetKeyDown(KeyCode.RightArrow) && !Input.GetKeyDown(KeyCode.Mouse0);
+        bool anyKeyButArrowsDown = anyKeyDown && !Input.GetKeyDown(KeyCode.UpArrow) && !Input.GetKeyDown(KeyCode.DownArrow) && !Input.GetKeyDown(KeyCode.LeftArrow) && !Input.GetKeyDown(KeyCode.RightArrow) && !Input.GetKeyDown(KeyCode.Mouse0);
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             switch (_menuSystem.Instance.current)
@@ -63,11 +63,11 @@ public class _input : MonoBehaviour
         {
             _menuSystem.Instance.LevelBeginContinue();
         }
-        else if (anyKeyDown2 && _menuSystem.Instance.current == _menuSystem.menuScreen.levelComplete)
+        else if (anyKeyButArrowsDown && _menuSystem.Instance.current == _menuSystem.menuScreen.levelComplete)
         {
             _menuSystem.Instance.LevelCompleteContinue();
         }
-        if (anyKeyDown2 && _menuSystem.Instance.current == _menuSystem.menuScreen.levelFail)
+        if (anyKeyButArrowsDown && _menuSystem.Instance.current == _menuSystem.menuScreen.levelFail)
         {
             _menuSystem.Instance.LevelFailContinue();
         }

@@ -202,8 +202,8 @@ public class _level : MonoBehaviour {
 		saveCheckpointHit = false;
 
 		//Levels are being changed in sequence so are in same index order
-		GameObject gameLogic = GameObject.FindGameObjectWithTag("audio");
-		gameLogic.GetComponent<_musicFX>().PlayLevelSong (levelNum);
+		GameObject audio = GameObject.FindGameObjectWithTag("audio");
+		audio.GetComponent<_musicFX>().PlayLevelSong (levelNum);
 
 		numLostSheep = lostSheep.Length;
 		foreach (GameObject go in lostSheep) {
@@ -212,9 +212,9 @@ public class _level : MonoBehaviour {
 
 		if (!string.IsNullOrEmpty(DefaultObjective))
 		{
-			GameObject gameLogic2;
-			gameLogic2 = GameObject.FindGameObjectWithTag("gameLogic");
-			gameLogic2.GetComponent<_hazardMessageSystem>().DisplayHelpMessage(DefaultObjective, _hazardMessageSystem.hintMessageIcon.defaultIcon);
+			GameObject gameLogic;
+			gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
+			gameLogic.GetComponent<_hazardMessageSystem>().DisplayHelpMessage(DefaultObjective, _hazardMessageSystem.hintMessageIcon.defaultIcon);
 		}
 
 		currentCheckpoint = 0;
@@ -831,10 +831,8 @@ public class _level : MonoBehaviour {
 
             if (checkpoint.hintMessage.Length > 0)
             {
-                GameObject gameLogic2;
-                gameLogic2 = GameObject.FindGameObjectWithTag("gameLogic");
                 _hazardMessageSystem hazardMessageSystemScript;
-                hazardMessageSystemScript = gameLogic2.GetComponent<_hazardMessageSystem>();
+                hazardMessageSystemScript = gameLogic.GetComponent<_hazardMessageSystem>();
                 hazardMessageSystemScript.DisplayHelpMessage(checkpoint.hintMessage, checkpoint.icon);
             }
         }

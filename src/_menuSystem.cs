@@ -394,10 +394,10 @@ public class _menuSystem : MonoBehaviour {
 
 	public void QuitConfirmQuitClicked()
 	{
-		GameObject other = GameObject.FindGameObjectWithTag("gameLogic");
-		other.GetComponent<_game>().SetBackToStart();
+		GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
+		gameLogic.GetComponent<_game>().SetBackToStart();
 
-		other.GetComponent<_hazardMessageSystem>().MainMenuEntered();
+		gameLogic.GetComponent<_hazardMessageSystem>().MainMenuEntered();
 		TurnOnHUD(false);
 		menuObjects[(int)menuScreen.quitConfirm].SetActive(false);
 		menuObjects[(int)menuScreen.start].SetActive(true);
@@ -443,12 +443,12 @@ public class _menuSystem : MonoBehaviour {
 		current = menuScreen.levelBegin;
 		
 		
-		GameObject other = GameObject.FindGameObjectWithTag("gameLogic");
-		bool ifLevelComplete = other.GetComponent<_game>().NextLevel();
+		GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
+		bool hasNextLevel = gameLogic.GetComponent<_game>().NextLevel();
 		
 		// if there is no next level, we have finished the game. go to game complete
 		// if we got to another level, then we can enable the level begin
-		if (ifLevelComplete)
+		if (hasNextLevel)
 		{
 			LevelBeginEntered();
 		} else
@@ -466,12 +466,12 @@ public class _menuSystem : MonoBehaviour {
 		menuObjects[(int)menuScreen.levelBegin].SetActive(true);
 		current = menuScreen.levelBegin;
 		
-		GameObject other = GameObject.FindGameObjectWithTag("gameLogic");
+		GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
 		// The level begin screen is shown with the HUD, so movement is enabled while it is up.
-		other.GetComponent<_input>().disabled = false;
-		int level = other.GetComponent<_game>().currentLevel;
-		other.GetComponent<_levelScreen>().DisplayLevelBeginMessage(level);
-		other.GetComponent<_hud>().ResetLives();
+		gameLogic.GetComponent<_input>().disabled = false;
+		int level = gameLogic.GetComponent<_game>().currentLevel;
+		gameLogic.GetComponent<_levelScreen>().DisplayLevelBeginMessage(level);
+		gameLogic.GetComponent<_hud>().ResetLives();
 		TurnOnHUD(true);
 	}
 	
@@ -521,8 +521,8 @@ public class _menuSystem : MonoBehaviour {
 	
 	public void LevelFailContinue()
 	{		
-		GameObject other = GameObject.FindGameObjectWithTag("gameLogic");
-		other.GetComponent<_game>().RestartLevelBecauseDied();
+		GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
+		gameLogic.GetComponent<_game>().RestartLevelBecauseDied();
 		
 		// LevelBeginEntered hides whatever screen is current, whether that is levelFail or pause.
 		LevelBeginEntered();
@@ -550,8 +550,8 @@ public class _menuSystem : MonoBehaviour {
 	public void GameCompleteContinuePressed()
 	{
 		// Reset stuff
-		GameObject other = GameObject.FindGameObjectWithTag("gameLogic");
-		other.GetComponent<_game>().SetBackToStart();
+		GameObject gameLogic = GameObject.FindGameObjectWithTag("gameLogic");
+		gameLogic.GetComponent<_game>().SetBackToStart();
 
 		menuObjects[(int)current].SetActive(false);
 		TurnOnHUD(false);
@@ -561,7 +561,7 @@ public class _menuSystem : MonoBehaviour {
 		current = menuScreen.start;
 		menuObjects[(int)current].SetActive(true);
 
-		other.GetComponent<_hazardMessageSystem>().MainMenuEntered();
+		gameLogic.GetComponent<_hazardMessageSystem>().MainMenuEntered();
 
 		// Resets to walking so the next TurnOnHUD shows the walking touch controls.
 		walkingTouchEnabled = true;

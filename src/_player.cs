@@ -180,8 +180,8 @@ public class _player : MonoBehaviour
 
         //add force in and start ragdoll
         GetComponent<Rigidbody>().AddForce(_force);
-        _ragdoll _dragdoll = GetComponent<_ragdoll>();
-        _dragdoll.StartRagdoll();
+        _ragdoll ragdoll = GetComponent<_ragdoll>();
+        ragdoll.StartRagdoll();
         
 
         currentState = PlayerState.Ragdolled;
@@ -206,8 +206,8 @@ public class _player : MonoBehaviour
         _cameraMovement _cam = cameraLink.GetComponent<_cameraMovement>();
         _cam.disabled = false;
         
-        _ragdoll _dragdoll = GetComponent<_ragdoll>();
-        _dragdoll.StopRagdoll(false);
+        _ragdoll ragdoll = GetComponent<_ragdoll>();
+        ragdoll.StopRagdoll(false);
 
         currentState = PlayerState.Active;
         ragdollTimer = 0.0f;

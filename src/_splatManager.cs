@@ -51,8 +51,7 @@ List<GameObject> undrawnSplats, drawnSplats;
     public void PlaySplat()
     {
 		if (undrawnSplats.Count > 0){
-			int rand= undrawnSplats.Count;
-			int index = Random.Range(0, rand);
+			int index = Random.Range(0, undrawnSplats.Count);
 
 			GameObject splat = undrawnSplats[index];
 			splat.SetActive(true);
