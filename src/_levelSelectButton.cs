@@ -15,7 +15,7 @@ public class _levelSelectButton : MonoBehaviour
 
     public void Refresh()
     {
-        isDisabled = PlayerPrefs.GetInt("maxlevel", 1) < LevelNumID;
+        isDisabled = PlayerPrefs.GetInt(_game.MaxLevelKey, 1) < LevelNumID;
 
         Image.material = isDisabled ? _menuSystem.Instance.LevelUnavailable : _menuSystem.Instance.LevelAvailable;
         Description.enabled = !isDisabled;

@@ -163,8 +163,8 @@ public class _menuSystem : MonoBehaviour {
 		if (mobilePlatform) {
 			quadTouchEnabled = true;
 			walkingTouchEnabled = false;
-			menuObjects[7].SetActive(false);
-			menuObjects[8].SetActive(true);
+			menuObjects[(int)menuScreen.walkingTouch].SetActive(false);
+			menuObjects[(int)menuScreen.quadTouch].SetActive(true);
         }
 	}
 	
@@ -173,8 +173,8 @@ public class _menuSystem : MonoBehaviour {
 		if (mobilePlatform) {
 			tractorTouchEnabled = true;
 			walkingTouchEnabled = false;
-			menuObjects[7].SetActive(false);
-			menuObjects[6].SetActive(true);
+			menuObjects[(int)menuScreen.walkingTouch].SetActive(false);
+			menuObjects[(int)menuScreen.tractorTouch].SetActive(true);
         }
 	}
 	
@@ -184,9 +184,9 @@ public class _menuSystem : MonoBehaviour {
 			walkingTouchEnabled = true;
 			tractorTouchEnabled = false;
 			quadTouchEnabled = false;
-			menuObjects[8].SetActive(false);
-			menuObjects[6].SetActive(false);
-			menuObjects[7].SetActive(true);
+			menuObjects[(int)menuScreen.quadTouch].SetActive(false);
+			menuObjects[(int)menuScreen.tractorTouch].SetActive(false);
+			menuObjects[(int)menuScreen.walkingTouch].SetActive(true);
 		}
 	}
 	
@@ -200,9 +200,9 @@ public class _menuSystem : MonoBehaviour {
 		DisableMovement(!_turnOn);
 		if (mobilePlatform) {
 			if (tractorTouchEnabled) {
-				menuObjects[6].SetActive(_turnOn);
+				menuObjects[(int)menuScreen.tractorTouch].SetActive(_turnOn);
 			} else if (quadTouchEnabled) {
-				menuObjects[8].SetActive(_turnOn);
+				menuObjects[(int)menuScreen.quadTouch].SetActive(_turnOn);
 			} else {
 				menuObjects[(int)menuScreen.walkingTouch].SetActive(_turnOn);
 			}

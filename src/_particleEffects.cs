@@ -17,11 +17,11 @@ public class _particleEffects : MonoBehaviour
 	void Update ()
 	{
 		// Update if the quad-bike already placed
-		if (clones[1] != null)
+		if (clones[(int)particleType.stunned] != null)
 		{
 			GameObject quad = GameObject.FindGameObjectWithTag("quad");
-			clones[1].transform.position = quad.transform.position;
-			clones[1].transform.rotation = quad.transform.rotation;
+			clones[(int)particleType.stunned].transform.position = quad.transform.position;
+			clones[(int)particleType.stunned].transform.rotation = quad.transform.rotation;
 		}
 	}
 
