@@ -1,8 +1,6 @@
 using UnityEngine;
 
-#region using UnityEngine.AI
 using UnityEngine.AI;
-#endregion
 
 /// <summary>
 /// Drives a NavMeshAgent through waypoints in array order. Each waypoint needs a Renderer, a

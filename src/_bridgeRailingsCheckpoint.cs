@@ -16,7 +16,5 @@ public class _bridgeRailingsCheckpoint : _checkpoint
 			
 		
 		bridgeRailings.SetActive (true);
-		Vector3 startPos = new Vector3 (38f, 7.39f, 144.07f);
-		Vector3 endPos = new Vector3 (41.9f, 7.39f, 146.48f);
 	}
 }

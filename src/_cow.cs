@@ -57,7 +57,7 @@ public class _cow : _hazard
 
         collidedWithDangerZone = false;
 
-		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None | RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePosition;
+		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePosition;
 
 		transform.localPosition = startPos;
 		transform.eulerAngles = startRot;

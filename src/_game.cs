@@ -56,7 +56,7 @@ public class _game : MonoBehaviour {
         GetComponent<_hud>().LostAllLives();
 
         // The parent is moved so the whole splash rig sits where the player went in.
-        fxSplashParticleSystem.transform.parent.position = new Vector3(_position.x, _position.y, _position.z);
+        fxSplashParticleSystem.transform.parent.position = _position;
         // Stopping first restarts the splash from the beginning even if the previous one is still
         // playing.
         fxSplashParticleSystem.Stop();
@@ -369,6 +369,6 @@ public class _game : MonoBehaviour {
      */
     public void PlayerGotOnQuad()
     {
-        levels[currentLevel].GetComponent<_level>().PlayerGotOnQuad();
+        levels[currentLevel].PlayerGotOnQuad();
     }
 }

@@ -295,7 +295,6 @@ public class _level : MonoBehaviour {
 		{
 			GameObject tractor;
 			tractor = GameObject.FindGameObjectWithTag ("tractor");
-			_tractor tractorScript = tractor.GetComponent<_tractor> ();
 		
 			tractor.transform.position = OverrideTractorPosition;
 			tractor.transform.localEulerAngles = new Vector3(0f, OverrideTractorRotation, 0f);

@@ -28,7 +28,7 @@ public class _particleEffects : MonoBehaviour
 	public void	PlayParticleEffect(particleType _type, Vector3 _position, Quaternion _rotation)
 	{
 		int type = (int)_type;
-		clones[type] = Instantiate(effectPrefabs[type], _position, _rotation) as GameObject;
+		clones[type] = Instantiate(effectPrefabs[type], _position, _rotation);
 	}
 
 	public void	PositionParticleEffect(particleType _type, Vector3 _position, Vector3 _rotation)
