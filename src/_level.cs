@@ -343,7 +343,7 @@ public class _level : MonoBehaviour {
 
 		RestoreLevelObjects();
 
-		foreach (GameObject go in hazards) {		//Set all cow materials back to regular
+		foreach (GameObject go in hazards) {		//Set all cow materials to the outlined glow
 			if (go.CompareTag("cow"))
 				go.GetComponent<_cow>().SetGlowMaterial();
 		}

@@ -239,8 +239,6 @@ public class _menuSystem : MonoBehaviour {
 		menuObjects[(int)menuScreen.start].SetActive(false);
 		menuObjects[(int)menuScreen.credits].SetActive(true);
 		current = menuScreen.credits;
-		// The analytics label is the index plus one, not the button's name. CharacterTwoSelected
-		// sends index 2 and so reports character 3.
 		Analytics.gua.sendEventHit("game", "credits clicked");
 
 	}
@@ -298,6 +296,8 @@ public class _menuSystem : MonoBehaviour {
 	
 	public void CharacterTwoSelected()
 	{
+		// The analytics label is the index plus one, not the button's name. This button
+		// sends index 2 and so reports character 3.
 		CharacterSelectPlayClicked(2);
 		Analytics.gua.sendEventHit("game", "character 3 selected");
 	}
